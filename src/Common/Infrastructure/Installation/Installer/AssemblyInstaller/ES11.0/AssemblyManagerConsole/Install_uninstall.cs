@@ -582,6 +582,7 @@ namespace AssemblyManagerConsole
                     else
                     {
                         assemblyName = assemblyInfos.Name;
+                        assemblyMessage = assemblyName;
                         args = action + assemblyName;
 
                         success = gacpro.RemoveAssembliesGAC(GACPath, args);
