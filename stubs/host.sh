@@ -42,7 +42,7 @@ if [ ! -f "$program/AssemblyManagerConsole.exe" ]; then
         cp "$host/StandIn.exe" "$program/..\\$standIn"
         cp "$host/StandIn.exe" "$host/${standIn//\\//}"
     done
-    chmod +x "$program"/*.exe "$host"/*/*.exe
+    chmod +x "$host"/*/*.exe
 
     key "software/microsoft/net framework setup/ndp/v2.0.50727" Install int 1
     key "software/microsoft/net framework setup/ndp/v3.5" Install int 1
