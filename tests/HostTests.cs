@@ -50,6 +50,21 @@ namespace AssemblyManagerConsole.Tests
         }
 
         /// <summary>
+        /// Lays out the host with these Assemblies.xml entries in place of the build's, a sample of each included.
+        /// </summary>
+        void LayOutWith(params string[] entries)
+        {
+            string build = Path.Combine(host, "build");
+            Directory.CreateDirectory(build);
+            foreach (string file in new[] { "AssemblyManagerConsole.exe", "AssemblyManagerConsole.exe.config" })
+            {
+                File.Copy(Path.Combine(Tool.BuildFolder, file), Path.Combine(build, file));
+            }
+            File.WriteAllLines(Path.Combine(build, "Assemblies.xml"), new[] { "<Assemblies>" }.Concat(entries).Concat(new[] { "</Assemblies>" }));
+            Tool.Run("env", "AMC_BUILD=" + build, "bash", Script, host);
+        }
+
+        /// <summary>
         /// The versions of an assembly in the host's GAC.
         /// </summary>
         string[] Gac(string name)
@@ -108,6 +123,25 @@ namespace AssemblyManagerConsole.Tests
             {
                 AssertInstalled(name, "45", "4.5");
             }
+        }
+
+        [Fact]
+        public void MvcAssemblyOn20And35TakesItsOwnFile()
+        {
+            LayOutWith("<Assembly Name=\"Syncfusion.Shared.Mvc\" Framework20=\"true\" Framework35=\"true\" Framework40=\"false\" Framework45=\"false\" />",
+                "<Assembly Name=\"Syncfusion.Core\" Framework20=\"true\" Framework35=\"true\" Framework40=\"true\" Framework45=\"true\" />");
+
+            var install = Run("prebuilt", "install", "35,20");
+
+            Assert.Equal(0, install.Item1);
+            Assert.Equal(new[] { "11.320.0.30", "11.335.0.30" }, Gac("Syncfusion.Shared.Mvc"));
+            Assert.Equal(new[] { "11.320.0.30", "11.335.0.30" }, Gac("Syncfusion.Core"));
+
+            var remove = Run("prebuilt", "remove", "20");
+
+            Assert.Equal(0, remove.Item1);
+            Assert.Equal(new[] { "11.335.0.30" }, Gac("Syncfusion.Shared.Mvc"));
+            Assert.Equal(new[] { "11.335.0.30" }, Gac("Syncfusion.Core"));
         }
 
         [Fact]

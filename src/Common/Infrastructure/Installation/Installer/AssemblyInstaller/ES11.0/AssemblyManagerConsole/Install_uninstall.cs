@@ -203,6 +203,10 @@ namespace AssemblyManagerConsole
 
                                     args = studioAssemlyPath + "MVC4\\" + assemblyName + ".dll";
                                 }
+                                else
+                                {
+                                    args = studioAssemlyPath + assemblyName + ".dll";
+                                }
                             }
                             else
                             {
@@ -463,6 +467,10 @@ namespace AssemblyManagerConsole
                                     log.LogMessageRemove("Warning", assemblyMessage, framework, actionMessage, "failure.");
                                 }
 
+                            }
+                            else
+                            {
+                                msiFullName = AssemblyUtils.GetFullySpecifiedAssemblyName(assemblyName, esversion);
                             }
                         }
 
