@@ -126,6 +126,22 @@ namespace AssemblyManagerConsole.Tests
         }
 
         [Fact]
+        public void GacutilThatDoesNotStartFailsEachAssemblyAndTheCopiesGoOn()
+        {
+            LayOut();
+            File.Delete(Path.Combine(Program, "SyncGacutil_40.exe"));
+
+            var result = Run("prebuilt", "install", "45");
+
+            Assert.Equal(1, result.Item1);
+            foreach (string name in names)
+            {
+                Assert.Contains("Warning: Assembly : " + name + " Framework : 45 Action: Unable to install specific assembly into the GACs Status: failure.", Log("45"));
+                Assert.True(File.Exists(Path.Combine(Studio, @"Assemblies\4.5\" + name + ".dll")), name + " in Assemblies 4.5");
+            }
+        }
+
+        [Fact]
         public void MvcAssemblyOn20And35TakesItsOwnFile()
         {
             LayOutWith("<Assembly Name=\"Syncfusion.Shared.Mvc\" Framework20=\"true\" Framework35=\"true\" Framework40=\"false\" Framework45=\"false\" />",

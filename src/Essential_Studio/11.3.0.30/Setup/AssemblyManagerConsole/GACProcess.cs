@@ -51,6 +51,7 @@ namespace AssemblyManagerConsole
                 else
                     File.WriteAllText("AssemblyManager.log", "Date Time : " + DateTime.Now.ToString() + "\r\n\r\n" + "Error Details : " + ex.Message.ToString() + "\r\n\r\n" + new String('*', 65));
                 Application.IsException = true;
+                return false;
             }
             return (krypton.ExitCode == 0)? true : false;
         }
