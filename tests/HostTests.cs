@@ -142,6 +142,30 @@ namespace AssemblyManagerConsole.Tests
         }
 
         [Fact]
+        public void EachPhoneAssemblyGoesToBothWindowsPhoneVersions()
+        {
+            string[] phones = { "Syncfusion.Chart.Phone", "Syncfusion.Grid.Phone" };
+            LayOutWith(phones.Select(n => "<Assembly Name=\"" + n + "\" Framework20=\"false\" Framework35=\"false\" Framework40=\"false\" Framework45=\"true\" />").ToArray());
+            foreach (string version in new[] { "8.0", "7.1" })
+            {
+                Directory.CreateDirectory(Path.Combine(Studio, @"Assemblies\Windows Phone\" + version));
+                foreach (string name in phones)
+                {
+                    File.WriteAllText(Path.Combine(Studio, @"PrecompiledAssemblies\" + Version + @"\Windows Phone\" + version + @"\" + name + ".dll"), version);
+                }
+            }
+
+            var result = Run("prebuilt", "install", "45");
+
+            Assert.Equal(0, result.Item1);
+            foreach (string name in phones)
+            {
+                Assert.Equal("8.0", File.ReadAllText(Path.Combine(Studio, @"Assemblies\Windows Phone\8.0\" + name + ".dll")));
+                Assert.Equal("7.1", File.ReadAllText(Path.Combine(Studio, @"Assemblies\Windows Phone\7.1\" + name + ".dll")));
+            }
+        }
+
+        [Fact]
         public void MvcAssemblyOn20And35TakesItsOwnFile()
         {
             LayOutWith("<Assembly Name=\"Syncfusion.Shared.Mvc\" Framework20=\"true\" Framework35=\"true\" Framework40=\"false\" Framework45=\"false\" />",

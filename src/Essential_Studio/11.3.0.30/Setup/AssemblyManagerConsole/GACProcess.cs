@@ -192,6 +192,7 @@ namespace AssemblyManagerConsole
                                 {
                                     wp7tempversion[0] = "";
                                     wp7tempversion[1] = "";
+                                    tempCurrent = 0;
                                     //Precompiled assemblies path for Windows Phone.
                                     string frameworkPath = EssentialStudios.StudioPath() + @"PrecompiledAssemblies\" + EssentialStudios.CurrentVersion + @"\" + "Windows Phone" + @"\";
                                     //Assemblies path for Windows Phone.
