@@ -27,21 +27,18 @@ namespace AssemblyManagerConsole
         /// <returns>True for successful install.</returns>
         public bool InstallAssembliesGAC(string gacpath, string args)
         {
-            Process krypton = new Process();
+            Process process = new Process();
             try
             {
-                krypton.StartInfo.FileName = gacpath;
-                krypton.StartInfo.Arguments = args;
-                krypton.StartInfo.CreateNoWindow = true;
-                krypton.StartInfo.UseShellExecute = false;
-                krypton.StartInfo.RedirectStandardOutput = true;
-                krypton.Start();
-                krypton.WaitForExit();
+                process.StartInfo.FileName = gacpath;
+                process.StartInfo.Arguments = args;
+                process.StartInfo.CreateNoWindow = true;
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.RedirectStandardOutput = true;
+                process.Start();
+                process.WaitForExit();
 
-                StreamReader strIn =
-                krypton.StandardOutput;
-                string strRes =
-                strIn.ReadToEnd();
+                process.StandardOutput.ReadToEnd();
             }
             catch (Exception ex)
             {
@@ -53,7 +50,7 @@ namespace AssemblyManagerConsole
                 Application.IsException = true;
                 return false;
             }
-            return (krypton.ExitCode == 0)? true : false;
+            return (process.ExitCode == 0)? true : false;
         }
 
         /// <summary>
