@@ -484,8 +484,8 @@ namespace AssemblyManagerConsole
             {
                 string silverlight4Path = null;
                 Microsoft.Win32.RegistryKey sl_reg;
-                string registryName = Environment.GetEnvironmentVariable("ProgramFiles(x86)");
-                if (registryName == null)
+                string programFilesX86 = Environment.GetEnvironmentVariable("ProgramFiles(x86)");
+                if (programFilesX86 == null)
                 {
                     sl_reg =
                         Microsoft.Win32.Registry.LocalMachine.OpenSubKey(
@@ -520,8 +520,8 @@ namespace AssemblyManagerConsole
             {
                 string silverlight5Path = null;
                 Microsoft.Win32.RegistryKey sl_reg;
-                string registryName = Environment.GetEnvironmentVariable("ProgramFiles(x86)");
-                if (registryName == null)
+                string programFilesX86 = Environment.GetEnvironmentVariable("ProgramFiles(x86)");
+                if (programFilesX86 == null)
                 {
                     sl_reg =
                         Microsoft.Win32.Registry.LocalMachine.OpenSubKey(
