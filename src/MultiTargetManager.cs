@@ -37,17 +37,17 @@ namespace AssemblyManagerConsole
                 /// Microsoft.Win32.Registry.LocalMachine
                 RegistryKey key;
                 /// SOFTWARE\\Microsoft\\.NETFramework
-                string studioPath = "SOFTWARE\\Microsoft\\.NETFramework";
-                var studioPath1 = string.Empty;
+                string frameworkKeyPath = "SOFTWARE\\Microsoft\\.NETFramework";
+                var assemblyFoldersExPath = string.Empty;
                 /// Findinfg Syncfusion Studios in Registry
-                key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(studioPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
+                key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(frameworkKeyPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
                 if (key != null && key.GetSubKeyNames().Length > 0)
                 {
                     foreach (string version in key.GetSubKeyNames())
                     {
                         ///Open SubKeyTree In Studios -> Registryfolder
-                        studioPath1 = studioPath + "\\" + version + "\\AssemblyFoldersEx";
-                        key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(studioPath1, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
+                        assemblyFoldersExPath = frameworkKeyPath + "\\" + version + "\\AssemblyFoldersEx";
+                        key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(assemblyFoldersExPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
                         if (key != null && key.GetSubKeyNames().Length > 0)
                         {
                             /// Syncfusion Studios In Path
