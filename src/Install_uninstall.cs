@@ -557,7 +557,7 @@ namespace AssemblyManagerConsole
                                 string[] assemblyDirectories = Directory.GetDirectories(assemblyNamePath);
                                 foreach (string directories in assemblyDirectories)
                                 {
-                                    string assemblyVersion = directories.Substring(directories.LastIndexOf('\\') + 0x06).Substring(0, directories.Substring(directories.LastIndexOf('\\') + 0x06).IndexOf('_'));
+                                    string assemblyVersion = directories.Substring(directories.LastIndexOf('\\') + 6).Substring(0, directories.Substring(directories.LastIndexOf('\\') + 6).IndexOf('_'));
                                     if (Directory.GetFiles(directories).Length == 1)
                                     {
                                         if (assemblyInfos.Name.EndsWith("resources"))
@@ -634,9 +634,7 @@ namespace AssemblyManagerConsole
 
         void TraceMessage(string message, params object[] args)
         {
-            {
-                Console.WriteLine(message);
-            }
+            Console.WriteLine(message);
         }
 
         private string FrameworkVersion(string framework)
