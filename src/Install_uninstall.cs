@@ -168,7 +168,7 @@ namespace AssemblyManagerConsole
                                 {
                                     args = studioAssemlyPath + "MVC3\\" + assemblyName + ".dll";
 
-                                    if (File.Exists(args.ToString()))
+                                    if (File.Exists(args))
                                     {
                                         assemblyMessage = assemblyName;
                                         args = "\"" + args + "\"";
@@ -191,7 +191,7 @@ namespace AssemblyManagerConsole
                                             assemblyStatus = false;
                                         }
                                     }
-                                    else if (assemblyStatus && !(args.ToString().Contains("MVC3\\Syncfusion.DemoUtility.MVC")))
+                                    else if (assemblyStatus && !(args.Contains("MVC3\\Syncfusion.DemoUtility.MVC")))
                                     {
                                         assemblyMessage = assemblyName;
                                         actionMessage = "File not found in the disk path :" + args;
@@ -214,7 +214,7 @@ namespace AssemblyManagerConsole
                             }
                         }
 
-                        if (File.Exists(args.ToString()))
+                        if (File.Exists(args))
                         {
                             assemblyMessage = assemblyName;
                             args = "\"" + args + "\"";
