@@ -93,7 +93,7 @@ namespace AssemblyManagerConsole
 
                     if (argumentCount == 4 || argumentCount == 5)
                     {
-                        Application fw = new Application();
+                        Application application = new Application();
                         LogManager logManager = new LogManager();
 
                         arguments = new Arguments(args);
@@ -288,7 +288,7 @@ namespace AssemblyManagerConsole
                             }
                             registryProcess.DeleteKey("essential studio");
                         }
-                        multiTargetFrameworkVersion = fw.MaxFramework(frameworkVer).ToString();
+                        multiTargetFrameworkVersion = application.MaxFramework(frameworkVer).ToString();
 
                         if (multiTargetFrameworkVersion == "35")
                         {
@@ -357,7 +357,7 @@ namespace AssemblyManagerConsole
                                 try
                                 {
                                     registryProcess.DeleteKey("orubase");
-                                    string highestSilverlightVersion = fw.GetHighestSilverlightVersion();
+                                    string highestSilverlightVersion = application.GetHighestSilverlightVersion();
                                     Process silverlightSwitcherProcess = new Process();
                                     ProcessStartInfo startInfo = new ProcessStartInfo();
                                     startInfo.FileName = @"..\SilverlightVersionSwitcher\SyncfusionSilverlightSwitcher.exe";
